@@ -1,0 +1,9 @@
+namespace _3S.ElreVia.CAMObject
+{
+	internal class Strings
+	{
+		public Strings()
+		{
+		}
+	}
+}
