@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 
 using _3S.ElreVia.Core.Objects;
 using _3S.ElreVia.Core.Components;
@@ -9,6 +10,19 @@ namespace _3S.ElreVia.CAMObject
 	[TypeGuid("{078079F7-2989-461C-B6E7-EDDDC48392E0}")]
 	public class ProvideCamVariableNameRefactoring : IProvideDependentRefactorings
 	{
+		/// <summary>
+		/// A cam's rename renames the variable of the cam's global variable list that bears its
+		/// name; any other operation has no dependent refactoring here.
+		/// </summary>
+		public IEnumerable<IRefactoringOperation> GetDependentRefactorings(IRefactoringOperation operation)
+		{
+			IRefactoringRenameLanguageModelProvidingObjectOperation rename = operation as IRefactoringRenameLanguageModelProvidingObjectOperation;
+			if (rename != null && IsCamObject(rename.ObjectGuid))
+			{
+				// The global variable list's signature id is the cam's object guid (see GetLanguageModel).
+				yield return new RefactoringRenameVariableOperation(rename.ProjectHandle, rename.ObjectGuid, rename.OldName, rename.NewName);
+			}
+		}
 
 		/// <summary>
 		/// Checks existence first, so an unknown guid yields false instead of reaching

@@ -1,12 +1,11 @@
-using PELTELOR.ElreVia.Controls;
-using PELTELOR.ElreVia.Core;
-using PELTELOR.ElreVia.Core.Components;
-using PELTELOR.ElreVia.Core.LanguageModel;
-using PELTELOR.ElreVia.Core.Messages;
-using PELTELOR.ElreVia.Core.Objects;
-using PELTELOR.ElreVia.Refactoring;
-using PELTELOR.ElreVia.SoftMotion;
-using PELTELOR.ElreVia.Utilities;
+using _3S.ElreVia.Core;
+using _3S.ElreVia.Core.Components;
+using _3S.ElreVia.Core.LanguageModel;
+using _3S.ElreVia.Core.Messages;
+using _3S.ElreVia.Core.Objects;
+using _3S.ElreVia.Refactoring;
+using _3S.ElreVia.SoftMotion;
+using _3S.ElreVia.Utilities;
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -14,7 +13,7 @@ using System.IO;
 using System.Text;
 using System.Xml;
 
-namespace PELTELOR.ElreVia.CAMObject
+namespace _3S.ElreVia.CAMObject
 {
     [TypeGuid("{FEA841A8-CB28-421c-8D22-C7226C528B66}")]
     [StorageVersion("3.3.0.0")]
@@ -886,8 +885,8 @@ g_CAMManager.Register(ADR({0}));
             // onto the range bounds.
             if (GetPoint(0).X != Dimension.dMasterStart)
             {
-                //remove points
-                while (GetPoint(1).X < Dimension.dMasterStart)
+                //remove points, stopping before the last point
+                while (NumberOfPoints > 2 && GetPoint(1).X < Dimension.dMasterStart)
                 {
                     _Points.RemoveAt(1);
                     _Segments.RemoveAt(1);
@@ -955,22 +954,22 @@ g_CAMManager.Register(ADR({0}));
             }
 
             //check tappets
-            for (int i = 0; i < NumberOfTappetTracks; i++)
+            for (int i = NumberOfTappetTracks - 1; i >= 0; i--)
             {
                 ICAMTappetTrack tt = GetTappetTrack(i);
-                for (int ii = 0; ii < tt.NumberOfTappets; ii++)
+                for (int ii = tt.NumberOfTappets - 1; ii >= 0; ii--)
                 {
                     ICAMTappet tp = tt.GetTappet(ii);
-                    // Deleting by index shifts the following tappets down, so the tappet right
-                    // after a deleted one is skipped in this pass.
+                    // Deleting by index shifts only the tappets already checked, since the loop
+                    // runs backwards.
                     if (tp.X < Dimension.dMasterStart || tp.X > Dimension.dMasterEnd)
                     {
                         tt.DeleteTappet(ii);
                         bChanged = true;
                     }
                 }
-                // Removing a track from _TappetTracks while indexing it means the track right
-                // after a removed one is not checked in this pass.
+                // Removing a track shifts only the tracks already checked, since the loop runs
+                // backwards.
                 if (tt.NumberOfTappets == 0) DeleteTappetTrack(tt.ID);
             }
 
@@ -982,14 +981,13 @@ g_CAMManager.Register(ADR({0}));
             bool bChanged = false;
             if (Periodic && Period != 0)
             {
-                // Intended to keep the total slave rise a whole multiple of Period. d2 is a count
-                // of periods, however, and it is compared against the raw difference d. Example:
-                // Period 360 and d = 360 give d2 = 1, which differs from d, so the end Y is
-                // rewritten to the start Y plus 360, leaving the value unchanged but reporting a
-                // change.
+                // Keeps the total slave rise a whole multiple of Period: d2 counts the periods
+                // nearest to the rise d, and the end Y moves only when d is not d2 periods.
+                // Example: Period 360 and d = 350 give d2 = 1, so the end Y becomes the start Y
+                // plus 360.
                 double d = GetPoint(NumberOfPoints-1).Y - GetPoint(0).Y;
                 double d2 = Math.Round(d/Period);
-                if(d2 != d)
+                if(d2 * Period != d)
                 {
                     GetPoint(NumberOfPoints - 1).Y = GetPoint(0).Y + d2 * Period;
                     GetSegment(NumberOfSegments - 1).SetPoints(GetPoint(NumberOfPoints - 2),
@@ -1610,7 +1608,7 @@ g_CAMManager.Register(ADR({0}));
         {
             get
             {
-                Attribute[] attrs = typeof(CAMObject).GetCustomAttributes(typeof(TypeGuidAttribute), false);
+                Attribute[] attrs = (Attribute[])typeof(CAMObject).GetCustomAttributes(typeof(TypeGuidAttribute), false);
                 return ((TypeGuidAttribute)attrs[0]).Guid;
             }
         }

@@ -1,9 +1,9 @@
-using PELTELOR.ElreVia.CAMObject;
-using PELTELOR.ElreVia.Core.Components;
-using PELTELOR.ElreVia.Core.Messages;
+using _3S.ElreVia.CAMObject;
+using _3S.ElreVia.Core.Components;
+using _3S.ElreVia.Core.Messages;
 using System.Windows.Forms;
 
-namespace PELTELOR.ElreVia.CAMObject
+namespace _3S.ElreVia.CAMObject
 {
 	[TypeGuid("{DE128929-86DD-4c5e-82C8-09AA2F3D8ABE}")]
 	public class CAMMessageCategory: IMessageCategory

@@ -1,0 +1,8 @@
+namespace _3S.ElreVia.CAMObject
+{
+	public enum CAMSegmentType
+	{
+		LINE,
+		Poly5
+	}
+}

@@ -1,0 +1,6 @@
+namespace _3S.ElreVia.CAMObject
+{
+	public interface ICAMSegmentManager
+	{
+	}
+}

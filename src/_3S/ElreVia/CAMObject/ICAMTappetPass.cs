@@ -1,0 +1,7 @@
+namespace _3S.ElreVia.CAMObject
+{
+	public interface ICAMTappetPass
+	{
+		CAMTappetActionType ActionType { get; }
+	}
+}
