@@ -65,6 +65,21 @@ namespace CamTests
 			Assert.Contains("Cam_1_A: SMC_CAMTable_LREAL_256_2", stInterface);
 			Assert.Contains("byType := 2", stInterface);
 
+			// The table bounds are IEC literals whatever the machine's culture.
+			System.Globalization.CultureInfo culture = System.Threading.Thread.CurrentThread.CurrentCulture;
+			System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
+			try
+			{
+				cam.Dimension.dMasterStart = 0.5;
+				stInterface = Host.Compile(cam);
+			}
+			finally
+			{
+				System.Threading.Thread.CurrentThread.CurrentCulture = culture;
+			}
+			Assert.Contains("fEditorMasterMin := 0.5, fEditorMasterMax := 360,", stInterface);
+			cam.Dimension.dMasterStart = 0;
+
 			APEnvironment.CompilerVersionMgr = new _3S.ElreVia.Core.CompilerVersionManager(new Version(3, 4, 2, 0));
 			lm = XElement.Parse(Host.Compile(cam));
 			Assert.Equal("Cam_1", lm.Element("global-interface").Attribute("name").Value);

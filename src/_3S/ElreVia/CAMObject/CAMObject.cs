@@ -9,6 +9,7 @@ using _3S.ElreVia.Utilities;
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.Text;
 using System.Xml;
@@ -283,13 +284,13 @@ namespace _3S.ElreVia.CAMObject
                         }
                         sb.Append(Properties.Points);
                         sb.Append("_1 := (\r\n\t\t");
-                        sb.AppendFormat("fEditorMasterMin := {0}, fEditorMasterMax := {1},",
+                        sb.AppendFormat(CultureInfo.InvariantCulture, "fEditorMasterMin := {0}, fEditorMasterMax := {1},",
                             Dimension.dMasterStart, Dimension.dMasterEnd);
-                        sb.AppendFormat("fTableMasterMin := {0}, fTableMasterMax := {1},\r\n\t\t",
+                        sb.AppendFormat(CultureInfo.InvariantCulture, "fTableMasterMin := {0}, fTableMasterMax := {1},\r\n\t\t",
                             Dimension.dMasterStart, Dimension.dMasterEnd);
-                        sb.AppendFormat("fEditorSlaveMin := {0}, fEditorSlaveMax := {1},",
+                        sb.AppendFormat(CultureInfo.InvariantCulture, "fEditorSlaveMin := {0}, fEditorSlaveMax := {1},",
                             Dimension.dSlaveStart, Dimension.dSlaveEnd);
-                        sb.AppendFormat("fTableSlaveMin := {0}, fTableSlaveMax := {1},\r\n\t\tTable :=[\r\n",
+                        sb.AppendFormat(CultureInfo.InvariantCulture, "fTableSlaveMin := {0}, fTableSlaveMax := {1},\r\n\t\tTable :=[\r\n",
                             Dimension.dSlaveStart, Dimension.dSlaveEnd);
 
                         // There are Properties.Points samples spread evenly across the master
@@ -324,13 +325,13 @@ namespace _3S.ElreVia.CAMObject
                         }
                         sb.Append(Properties.Points);
                         sb.Append("_2 := (\r\n\t\t");
-                        sb.AppendFormat("fEditorMasterMin := {0}, fEditorMasterMax := {1},",
+                        sb.AppendFormat(CultureInfo.InvariantCulture, "fEditorMasterMin := {0}, fEditorMasterMax := {1},",
                             Dimension.dMasterStart, Dimension.dMasterEnd);
-                        sb.AppendFormat("fTableMasterMin := {0}, fTableMasterMax := {1},\r\n\t\t",
+                        sb.AppendFormat(CultureInfo.InvariantCulture, "fTableMasterMin := {0}, fTableMasterMax := {1},\r\n\t\t",
                             Dimension.dMasterStart, Dimension.dMasterEnd);
-                        sb.AppendFormat("fEditorSlaveMin := {0}, fEditorSlaveMax := {1},",
+                        sb.AppendFormat(CultureInfo.InvariantCulture, "fEditorSlaveMin := {0}, fEditorSlaveMax := {1},",
                             Dimension.dSlaveStart, Dimension.dSlaveEnd);
-                        sb.AppendFormat("fTableSlaveMin := {0}, fTableSlaveMax := {1},\r\n\t\tTable :=[\r\n",
+                        sb.AppendFormat(CultureInfo.InvariantCulture, "fTableSlaveMin := {0}, fTableSlaveMax := {1},\r\n\t\tTable :=[\r\n",
                             Dimension.dSlaveStart, Dimension.dSlaveEnd);
 
                         double dstep = (Dimension.dMasterEnd - Dimension.dMasterStart) / (Properties.Points - 1);
@@ -1329,7 +1330,7 @@ g_CAMManager.Register(ADR({0}));
                 int iIndex = GetIndexOfPoint(cp);
 
                 // Points must not be first or last
-                if (iIndex == 0 || iIndex == NumberOfPoints - 1)
+                if (iIndex <= 0 || iIndex == NumberOfPoints - 1)
 					return false;
 
                 ICAMSegment s = new CAMSegPoly5((ICAMPoint) _Points[iIndex - 1], (ICAMPoint) _Points[iIndex + 1]);
