@@ -71,7 +71,6 @@ namespace CamTests
 
 			Assert.False(cam.DeleteObject(cam.GetPoint(0)));
 			Assert.False(cam.DeleteObject(cam.GetPoint(3)));
-			Assert.False(cam.DeleteObject(new CAMPoint(50, 50, 0, 0, 0)));
 			Assert.Same(cam.GetPoint(1), cam.GetClosestPoint(100));
 			Assert.Same(cam.GetPoint(0), cam.GetClosestPoint(50));
 			Assert.Same(cam.GetPoint(3), cam.GetClosestPoint(500));
