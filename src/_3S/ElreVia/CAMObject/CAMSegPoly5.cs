@@ -74,28 +74,28 @@ namespace _3S.ElreVia.CAMObject
 		/// </summary>
 		public override bool CalcParams()
 		{
-			double p0 = _cp0.Y,
-				p1,
-				o0 = _cp0.V,
-				o1,
-				v0 = _cp0.A,
-				v1;
+			double y0 = _cp0.Y,
+				y1,
+				v0 = _cp0.V,
+				v1,
+				a0 = _cp0.A,
+				a1;
 
-			p1 = _cp1.Y;
-			o1 = _cp1.V;
-			v1 = _cp1.A;
-			o1 *= _cp1.X - _cp0.X;
-			o0 *= _cp1.X - _cp0.X;
-			v1 *= (_cp1.X - _cp0.X) * (_cp1.X - _cp0.X);
-			v0 *= (_cp1.X - _cp0.X) * (_cp1.X - _cp0.X);
+			y1 = _cp1.Y;
+			v1 = _cp1.V;
+			a1 = _cp1.A;
+			v1 *= _cp1.X - _cp0.X;
+			v0 *= _cp1.X - _cp0.X;
+			a1 *= (_cp1.X - _cp0.X) * (_cp1.X - _cp0.X);
+			a0 *= (_cp1.X - _cp0.X) * (_cp1.X - _cp0.X);
 
-			_p0 = p0;
-			_p1 = o0;
-			_p2 = v0 / 2.0;
-			// Example: rest-to-rest from 0 to 1 (o and v all 0) gives p3 = 10, p4 = -15, p5 = 6.
-			_p5 = -v0 / 2 + v1 / 2.0 - 3 * o0 - 3 * o1 - 6 * p0 + 6 * p1;
-			_p4 = 1.5 * v0 - v1 + 8 * o0 + 7 * o1 + 15 * p0 - 15 * p1;
-			_p3 = -1.5 * v0 + v1 / 2.0 - 6 * o0 - 4 * o1 - 10 * p0 + 10 * p1;
+			_p0 = y0;
+			_p1 = v0;
+			_p2 = a0 / 2.0;
+			// Example: rest-to-rest from 0 to 1 (v and a all 0) gives p3 = 10, p4 = -15, p5 = 6.
+			_p5 = -a0 / 2 + a1 / 2.0 - 3 * v0 - 3 * v1 - 6 * y0 + 6 * y1;
+			_p4 = 1.5 * a0 - a1 + 8 * v0 + 7 * v1 + 15 * y0 - 15 * y1;
+			_p3 = -1.5 * a0 + a1 / 2.0 - 6 * v0 - 4 * v1 - 10 * y0 + 10 * y1;
 			return true;
 		}
 
