@@ -61,7 +61,7 @@ namespace _3S.ElreVia.CAMObject
 			_dMaxJ = cs._dMaxJ;
 		}
 
-		#region ICAMStandardSegment2 members
+		#region ICAMSegment2 members
 		public abstract CAMSegmentType Type { get; }
 
 		public double MinY { get { if (!_bParamsInit) { UpdateParams(); } return _dMinY; } }
@@ -127,33 +127,29 @@ namespace _3S.ElreVia.CAMObject
 		public double GetY(double x)
 		{
 			// t = (x - x0) / (x1 - x0); equal X values divide by zero and give NaN or infinity.
-			double y = (x - _cp0.X) / (_cp1.X - _cp0.X);
-			y = GetYStandard(y);
-			return y;
+			double t = (x - _cp0.X) / (_cp1.X - _cp0.X);
+			return GetYStandard(t);
 		}
 
 		public double GetV(double x)
 		{
-			double y = (x - _cp0.X) / (_cp1.X - _cp0.X);
+			double t = (x - _cp0.X) / (_cp1.X - _cp0.X);
 			// Chain rule: dy/dx = (dy/dt) / (x1 - x0). Example: span 2 halves the normalized
 			// velocity.
-			y = GetVStandard(y) / (_cp1.X - _cp0.X);
-			return y;
+			return GetVStandard(t) / (_cp1.X - _cp0.X);
 		}
 
 		public double GetA(double x)
 		{
-			double y = (x - _cp0.X) / (_cp1.X - _cp0.X);
+			double t = (x - _cp0.X) / (_cp1.X - _cp0.X);
 			// The second derivative divides by span squared; the third, jerk, by span cubed.
-			y = GetAStandard(y) / Math.Pow(_cp1.X - _cp0.X, 2.0);
-			return y;
+			return GetAStandard(t) / Math.Pow(_cp1.X - _cp0.X, 2.0);
 		}
 
 		public double GetJ(double x)
 		{
-			double y = (x - _cp0.X) / (_cp1.X - _cp0.X);
-			y = GetJStandard(y) / Math.Pow(_cp1.X - _cp0.X, 3.0);
-			return y;
+			double t = (x - _cp0.X) / (_cp1.X - _cp0.X);
+			return GetJStandard(t) / Math.Pow(_cp1.X - _cp0.X, 3.0);
 		}
 
 		public abstract bool CalcParams();
@@ -170,7 +166,7 @@ namespace _3S.ElreVia.CAMObject
 		public abstract bool DeterminesV { get; }
 		public abstract bool DeterminesA { get; }
 		public abstract bool DeterminesJ { get; }
-		#endregion ICAMStandardSegment2 members
+		#endregion ICAMSegment2 members
 
 		#region Object members
 
