@@ -4,10 +4,6 @@ namespace _3S.ElreVia.CAMObject
 	{
 		LINEAR_INTERPOLATION,
 		POINTS_YV,
-		POINTS_A,
-		/// <summary>
-		/// The default compile type under another name.
-		/// </summary>
-		Normal = LINEAR_INTERPOLATION
+		POINTS_A
 	}
 }

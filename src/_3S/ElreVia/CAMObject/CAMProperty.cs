@@ -19,7 +19,7 @@ namespace _3S.ElreVia.CAMObject
         [DefaultSerialization("CompileType")]
         [StorageVersion("3.3.0.0")]
         [DefaultDuplication(DuplicationMethod.Copy)]
-        protected int _CompileType = (int) CAMCompileType.Normal;
+        protected int _CompileType = (int) CAMCompileType.LINEAR_INTERPOLATION;
         /// <summary>
         /// Serialized under the key "NumberElements", so renaming the field does not change saved
         /// projects.
