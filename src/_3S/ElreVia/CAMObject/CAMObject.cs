@@ -701,19 +701,19 @@ g_CAMManager.Register(ADR({0}));
             ArrayList points = new ArrayList(_Points.Count);
             foreach (ICAMPoint cp in _Points)
             {
-                points.Add(((ICAMPoint) cp).Clone());
+                points.Add(cp.Clone());
             }
             
             ArrayList segments = new ArrayList(_Segments.Count);
             foreach (ICAMSegment cs in _Segments)
             {
-                segments.Add(((ICAMSegment) cs).Clone());
+                segments.Add(cs.Clone());
             }   
 
             ArrayList tappettracks = new ArrayList(_TappetTracks.Count);
             foreach (ICAMTappetTrack cs in _TappetTracks)
             {
-                tappettracks.Add(((ICAMTappetTrack) cs).Clone());
+                tappettracks.Add(cs.Clone());
             }
 
             // Points, segments and tappet tracks are cloned element by element, but _Properties is
@@ -1313,7 +1313,7 @@ g_CAMManager.Register(ADR({0}));
 
         public void SetContinuityRequirement(int iOrder, bool value)
         {
-            UInt32 i = (UInt32) 1;
+            UInt32 i = 1;
             i <<= iOrder;
             if (value)
                 _ContinuityRequirements |= i;
@@ -1460,18 +1460,18 @@ g_CAMManager.Register(ADR({0}));
 
         public ICAMTappetTrack GetTappetTrackByID(int iID)
         {
-            foreach (object t in _TappetTracks)
+            foreach (ICAMTappetTrack t in _TappetTracks)
             {
-                if (((ICAMTappetTrack) t).ID == iID) return (ICAMTappetTrack) t;
+                if (t.ID == iID) return t;
             }
             return null;
         }
 
         public bool DeleteTappetTrack(int iID)
         {
-            foreach (object t in _TappetTracks)
+            foreach (ICAMTappetTrack t in _TappetTracks)
             {
-                if (((ICAMTappetTrack) t).ID == iID)
+                if (t.ID == iID)
                 {
                     _TappetTracks.Remove(t);
                     return true;
