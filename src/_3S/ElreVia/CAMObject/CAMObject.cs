@@ -1546,8 +1546,6 @@ g_CAMManager.Register(ADR({0}));
 
                 if ((_ContinuityRequirements & 0x01) > 0)
                 {
-                    double dEps = 1.0e-6;
-
                     double dy;
                     if (i == 0 && Periodic)
                     {
@@ -1561,7 +1559,7 @@ g_CAMManager.Register(ADR({0}));
                     else 
                         dy = leftSegment.GetY(leftSegment.EndPoint.X) - rightSegment.GetY(rightSegment.StartPoint.X);
 
-                    if(Math.Abs(dy) > dEps)
+                    if(Math.Abs(dy) > _cEpsilon)
                     {
                         CAMMessage camMsgY = new CAMMessage(
                         String.Format(APEnvironment.Engine.ResourceManager.GetString(typeof(Strings), "CamContinuityError"), cp.X, cp.Y,
@@ -1572,33 +1570,33 @@ g_CAMManager.Register(ADR({0}));
                 }
 
                 if ((_ContinuityRequirements & 0x02) > 0 && Math.Abs(leftSegment.GetV(leftSegment.EndPoint.X) -
-                    rightSegment.GetV(rightSegment.StartPoint.X)) > 1.0e-6)
+                    rightSegment.GetV(rightSegment.StartPoint.X)) > _cEpsilon)
                 {
-                    CAMMessage camMsg2 = new CAMMessage(
+                    CAMMessage camMsgV = new CAMMessage(
                     String.Format(APEnvironment.Engine.ResourceManager.GetString(typeof(Strings), "CamContinuityError"), cp.X, cp.Y,
                                   APEnvironment.Engine.ResourceManager.GetString(typeof(Strings), "CamVelocity")),
                     Severity.Warning);
-                    APEnvironment.MessageStorage.AddMessage(CAMMessageCategory.Instance, camMsg2);
+                    APEnvironment.MessageStorage.AddMessage(CAMMessageCategory.Instance, camMsgV);
                 }
 
                 if ((_ContinuityRequirements & 0x04) > 0 && Math.Abs(leftSegment.GetA(leftSegment.EndPoint.X) -
-                    rightSegment.GetA(rightSegment.StartPoint.X)) > 1.0e-6)
+                    rightSegment.GetA(rightSegment.StartPoint.X)) > _cEpsilon)
                 {
-                    CAMMessage camMsg3 = new CAMMessage(
+                    CAMMessage camMsgA = new CAMMessage(
                     String.Format(APEnvironment.Engine.ResourceManager.GetString(typeof(Strings), "CamContinuityError"), cp.X, cp.Y,
                                   APEnvironment.Engine.ResourceManager.GetString(typeof(Strings), "CamAcceleration")),
                     Severity.Warning);
-                    APEnvironment.MessageStorage.AddMessage(CAMMessageCategory.Instance, camMsg3);
+                    APEnvironment.MessageStorage.AddMessage(CAMMessageCategory.Instance, camMsgA);
                 }
 
                 if ((_ContinuityRequirements & 0x08) > 0 && Math.Abs(leftSegment.GetJ(leftSegment.EndPoint.X) -
-                    rightSegment.GetJ(rightSegment.StartPoint.X)) > 1.0e-6)
+                    rightSegment.GetJ(rightSegment.StartPoint.X)) > _cEpsilon)
                 {
-                    CAMMessage camMsg4 = new CAMMessage(
+                    CAMMessage camMsgJ = new CAMMessage(
                     String.Format(APEnvironment.Engine.ResourceManager.GetString(typeof(Strings), "CamContinuityError"), cp.X, cp.Y,
                                   APEnvironment.Engine.ResourceManager.GetString(typeof(Strings), "CamJerk")),
                     Severity.Warning);
-                    APEnvironment.MessageStorage.AddMessage(CAMMessageCategory.Instance, camMsg4);
+                    APEnvironment.MessageStorage.AddMessage(CAMMessageCategory.Instance, camMsgJ);
                 }
             }
         }
