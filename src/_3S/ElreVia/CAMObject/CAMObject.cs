@@ -306,9 +306,6 @@ namespace _3S.ElreVia.CAMObject
                             sb.Append(conv.GetReal(CalcSlaveValue(dx), TypeClass.LReal));
                             if (i == Properties.Points - 1) sb.Append("]);\n");
                             else sb.Append(",\n");
-                            // The value of dx is recomputed from i on every pass, so this
-                            // increment has no effect on the output.
-                            dx += dstep;
                         }
                         break;
                     }
@@ -1106,9 +1103,6 @@ g_CAMManager.Register(ADR({0}));
             // Y is clamped into the slave range before the point is stored.
             point.Y = Math.Min(Math.Max(point.Y, _Dimension.dSlaveStart), _Dimension.dSlaveEnd);
 
-            // Keeps a copy of the point before it is replaced; it is reassigned further down
-            // before it is ever read.
-            ICAMPoint cpold = (ICAMPoint) ((ICAMPoint) _Points[n]).Clone();
             _Points[n] = point;
 
             int i = 0;
@@ -1176,7 +1170,7 @@ g_CAMManager.Register(ADR({0}));
             {
                 // For n == 1 the first point may have been moved; its shift in Y is carried over
                 // to the last point so the periodic seam follows it.
-                cpold = (ICAMPoint) ((ICAMPoint) _Points[n-1]).Clone();
+                ICAMPoint cpold = (ICAMPoint) ((ICAMPoint) _Points[n-1]).Clone();
 
                 ((ICAMPoint)_Points[NumberOfPoints - 1]).Y += ((ICAMPoint) _Points[0]).Y - cpold.Y;
                 ((ICAMPoint)_Points[NumberOfPoints - 1]).V = ((ICAMPoint)_Points[0]).V;
@@ -1195,7 +1189,7 @@ g_CAMManager.Register(ADR({0}));
             }
             else if (n == NumberOfPoints - 2 && _Periodic)
             {
-                cpold = (ICAMPoint)((ICAMPoint)_Points[n + 1]).Clone();
+                ICAMPoint cpold = (ICAMPoint)((ICAMPoint)_Points[n + 1]).Clone();
 
                 ((ICAMPoint)_Points[0]).Y += ((ICAMPoint)_Points[NumberOfPoints - 1]).Y - cpold.Y;
                 ((ICAMPoint)_Points[0]).V = ((ICAMPoint)_Points[NumberOfPoints - 1]).V;
