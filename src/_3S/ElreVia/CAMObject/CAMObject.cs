@@ -179,7 +179,6 @@ namespace _3S.ElreVia.CAMObject
             if (APEnvironment.CompilerVersionMgr.CompilerVersionGreaterEq(3, 4, 0, 0)
                 && !APEnvironment.CompilerVersionMgr.CompilerVersionGreaterEq(3, 4, 4, 0))
             {
-                // Derive the POU id from the object id by incrementing byte 10
                 byte[] bGuid = _metaObject.ObjectGuid.ToByteArray();
                 // Derives the POU GUID from the object GUID by adding one to byte 10, so the id is
                 // stable for the same object. Byte overflow wraps from 255 to 0.
@@ -1629,7 +1628,6 @@ g_CAMManager.Register(ADR({0}));
 
         public bool Perform(RefactoringExecutionPerformerEventArgs refactoringEvent, ICrossRefCollection crossReferences)
         {
-            // No cross references to this object need to be changed, so there is nothing to do.
             return false; // nothing to do here, crossreferences to this object don't have to be changed
         }
 
